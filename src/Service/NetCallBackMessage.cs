@@ -3,6 +3,13 @@ namespace Service
     [XLua.CSharpCallLua]
     public delegate void NetMessageDelegate(NetCallBackMessage data);
 
+    /// <summary>
+    /// A message from the server, handed to Lua by NetMessageDelegate.
+    /// </summary>
+    public class NetCallBackMessage
+    {
+    }
+
     public delegate void ByteBufferDelegate(ushort count,byte[] bytes);
 
     public delegate void ConnetServerDelegate(bool sucess);

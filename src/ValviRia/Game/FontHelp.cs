@@ -1,3 +1,4 @@
+using Bundle;
 using ValviRia;
 using UnityEngine;
 using XLua;

@@ -1,0 +1,12 @@
+-- UIManager: the UI canvas's script; it opens the game's scenes.
+AssetVersion = "release"
+
+_G.ScenesID = {
+    LoginScenes = "LoginScenes",
+}
+
+_G.ScenesManager = {}
+
+function ScenesManager.LoadScenes(scenesID)
+    CS.UnityEngine.SceneManagement.SceneManager.LoadScene(scenesID)
+end
