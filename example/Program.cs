@@ -35,10 +35,10 @@ static class Program
         Console.WriteLine("active scene: " + SceneManager.GetActiveScene().name + ", game ID: " + Bundle.AssetBundleLoad.GameID);
         if (canvas != null)
         {
-            foreach (LuaComponent lua in canvas.GetComponentsInChildren<LuaComponent>())
-            {
-                Console.WriteLine("Lua on the canvas, AssetVersion: " + lua.LuaModule.Get<string>("AssetVersion"));
-            }
+            LuaComponent[] luaComponents = canvas.GetComponentsInChildren<LuaComponent>();
+            Console.WriteLine("Lua components on the canvas: " + luaComponents.Length);
+            if (luaComponents.Length > 0)
+                Console.WriteLine("UIManager's AssetVersion: " + luaComponents[0].LuaModule.Get<string>("AssetVersion"));
         }
         Console.WriteLine("log: " + System.IO.Path.Combine(Application.persistentDataPath, ApplicationLog.LogFileName));
         return GameSet.IsSinglePlay || SceneManager.GetActiveScene().name == "LoginScenes" ? 0 : 1;
