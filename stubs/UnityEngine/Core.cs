@@ -105,7 +105,6 @@ namespace UnityEngine
 	{
 		internal bool st;
 		public Coroutine StartCoroutine(IEnumerator routine) => Engine.Run(this, routine);
-		public void StopAllCoroutines() => Engine.Stop(c => c.m == (object)this);
 	}
 	public class Transform : Component
 	{

@@ -71,7 +71,6 @@ namespace UnityEngine
 		public static void SetInt(string key, int value) => D[key] = value;
 		public static int GetInt(string key, int defaultValue = 0) => G(key, defaultValue);
 		public static bool HasKey(string key) => D.ContainsKey(key);
-		public static void DeleteKey(string key) => D.Remove(key);
 		public static void DeleteAll() => D.Clear();
 		public static void Save() { var x = D; File.WriteAllText(F, JsonSerializer.Serialize(x.ToDictionary(p => p.Key, p => (p.Value is int ? "i" : p.Value is float ? "f" : "s") + Convert.ToString(p.Value, CultureInfo.InvariantCulture)))); }
 	}

@@ -63,7 +63,6 @@ namespace UnityEngine.Events
 		readonly List<UnityAction<T0>> l = new();
 		public void AddListener(UnityAction<T0> call) => l.Add(call);
 		public void RemoveListener(UnityAction<T0> call) => l.Remove(call);
-		public void RemoveAllListeners() => l.Clear();
 		public void Invoke(T0 arg0) { foreach (var a in l.ToArray()) a(arg0); }
 	}
 }
