@@ -112,9 +112,12 @@ public class InputTests : GameTest
         text.fontSize = 10;
         text.text = "go <a href=shop>Shop</a> <quad name=coin size=10 width=1 />!";
         go.AddComponent<LInkImageClickTest>();
+        string image = null;
+        text.onImageClick.AddListener(name => image = name);
         foreach (float x in new[] { 5f, 35f, 85f, 95f })
             ExecuteEvents.Execute(go, new PointerEventData { position = new Vector2(x, -5) }, ExecuteEvents.pointerClickHandler);
         Assert.Equal(new[] { "点击了 shop", "点击了 coin" }, Log);
+        Assert.Equal("coin", image);
     }
 
     [Fact]

@@ -38,11 +38,11 @@ public class TweenTests : GameTest
     {
         GameObject go = new GameObject("p");
         TweenPosition.Begin(go, Vector3.zero, new Vector3(4, 2, 0), 1, "Line", TweenLoopType.PingPong, null);
-        Frames(6, 0.25f);
-        Near(new Vector3(2, 1, 0), go.transform.localPosition);
+        Frames(7, 0.25f);
+        Near(new Vector3(1, 0.5f, 0), go.transform.localPosition);
         TweenPosition.Stop(go);
-        Frames(2, 0.25f);
-        Near(new Vector3(2, 1, 0), go.transform.localPosition);
+        Frames(1, 0.25f);
+        Near(new Vector3(1, 0.5f, 0), go.transform.localPosition);
     }
 
     [Fact]
