@@ -22,7 +22,7 @@ namespace XLua
 
         internal Script script;
         internal readonly IntPtr L;
-        internal readonly Stack<List<DynValue>[]> frames = new Stack<List<DynValue>[]>();
+        internal readonly Stack<Frame> frames = new Stack<Frame>();
         internal Table registeringClass;
         internal readonly Dictionary<Type, Table> classTables = new Dictionary<Type, Table>();
         internal readonly ObjectTranslator translator;
@@ -139,15 +139,22 @@ namespace XLua
         {
             return DynValue.NewCallback((ctx, args) =>
             {
-                List<DynValue>[] frame = { args.GetArray(0).ToList(), new List<DynValue>() };
+                Frame frame = new Frame { Args = args.GetArray(0), Results = new List<DynValue>() };
                 frames.Push(frame);
                 try
                 {
                     int count = function(L);
-                    return DynValue.NewTuple(frame[1].Take(count).ToArray());
+                    return DynValue.NewTuple(frame.Results.Take(count).ToArray());
                 }
                 finally { frames.Pop(); }
             });
+        }
+
+        // The arguments a wrap function reads and the values it pushes.
+        internal class Frame
+        {
+            public DynValue[] Args;
+            public List<DynValue> Results;
         }
 
         class Loader : ScriptLoaderBase

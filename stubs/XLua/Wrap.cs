@@ -78,15 +78,15 @@ namespace XLua.LuaDLL
 {
     public static class Lua
     {
-        internal static System.Collections.Generic.List<DynValue> Results(IntPtr L) { return LuaEnv.Of(L).frames.Peek()[1]; }
+        internal static System.Collections.Generic.List<DynValue> Results(IntPtr L) { return LuaEnv.Of(L).frames.Peek().Results; }
 
-        public static int lua_gettop(IntPtr L) { return LuaEnv.Of(L).frames.Peek()[0].Count; }
+        public static int lua_gettop(IntPtr L) { return LuaEnv.Of(L).frames.Peek().Args.Length; }
 
         // Strings and numbers give their text, anything else null, as in Lua.
         public static string lua_tostring(IntPtr L, int index)
         {
-            System.Collections.Generic.List<DynValue> args = LuaEnv.Of(L).frames.Peek()[0];
-            DynValue v = index <= args.Count ? args[index - 1] : DynValue.Nil;
+            DynValue[] args = LuaEnv.Of(L).frames.Peek().Args;
+            DynValue v = index <= args.Length ? args[index - 1] : DynValue.Nil;
             return v.Type == DataType.String || v.Type == DataType.Number ? v.CastToString() : null;
         }
 
