@@ -183,6 +183,7 @@ public class CommonToolTests : GameTest
         GMTools tools = GMTools.Instance;
         Assert.Same(tools, GMTools.Instance);
         Assert.Equal("GMTools", tools.gameObject.name);
+        Assert.Same(tools, Lua("return CS.GMTools.Instance")[0]);
         ((InstanceInterFace)tools).CleanUpData();
         Engine.Reset();
         Assert.NotSame(tools, GMTools.Instance);

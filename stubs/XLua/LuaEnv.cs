@@ -57,9 +57,11 @@ namespace XLua
             states[L] = this;
             translator = new ObjectTranslator(this);
             script.Globals["CS"] = Namespace("");
-            // A type's class table: reads and writes its static members, and calling it constructs.
-            classOf = script.DoString("return function(statics) return setmetatable({}, {"
-                + "__index = function(_, k) return statics[k] end, __newindex = function(_, k, v) statics[k] = v end,"
+            // A type's class table: reads and writes its static members, those it inherits on its base
+            // type's class, and calling it constructs.
+            classOf = script.DoString("return function(statics, inherits, base) return setmetatable({}, {"
+                + "__index = function(_, k) if inherits(k) then return base[k] end return statics[k] end,"
+                + "__newindex = function(_, k, v) if inherits(k) then base[k] = v else statics[k] = v end end,"
                 + "__call = function(_, ...) return statics.__new(...) end }) end", null, "CS");
         }
 
@@ -127,11 +129,24 @@ namespace XLua
 
         DynValue Class(Type type)
         {
-            Type wrap = Type.GetType("XLua.CSObjectWrap." + type.FullName.Replace(".", "").Replace("+", "") + "Wrap");
+            Type wrap = type.IsGenericType ? null : Type.GetType("XLua.CSObjectWrap." + type.FullName.Replace(".", "").Replace("+", "") + "Wrap");
             MethodInfo register = wrap == null ? null : wrap.GetMethod("__Register");
-            if (register == null) return script.Call(classOf, UserData.CreateStatic(type));
+            if (register == null)
+            {
+                DynValue baseClass = type.BaseType == null ? DynValue.Nil : Class(type.BaseType);
+                DynValue inherits = DynValue.NewCallback((ctx, args) => DynValue.NewBoolean(Inherits(type, args[0].CastToString())));
+                return script.Call(classOf, UserData.CreateStatic(type), inherits, baseClass);
+            }
             register.Invoke(null, new object[] { L });
             return DynValue.NewTable(classTables[type]);
+        }
+
+        // A public static member that the type does not declare and one of its base types does.
+        static bool Inherits(Type type, string name)
+        {
+            if (name == null) return false;
+            if (type.GetMember(name, BindingFlags.Public | BindingFlags.Static | BindingFlags.DeclaredOnly).Length > 0) return false;
+            return type.GetMember(name, BindingFlags.Public | BindingFlags.Static | BindingFlags.FlattenHierarchy).Length > 0;
         }
 
         // Runs a wrap's lua_CSFunction with the Lua arguments as its frame; what it pushes is returned.
