@@ -59,9 +59,9 @@ namespace XLua
             script.Globals["CS"] = Namespace("");
             // A type's class table: reads and writes its static members, those it inherits on its base
             // type's class, and calling it constructs.
-            classOf = script.DoString("return function(statics, inherits, base) return setmetatable({}, {"
-                + "__index = function(_, k) if inherits(k) then return base[k] end return statics[k] end,"
-                + "__newindex = function(_, k, v) if inherits(k) then base[k] = v else statics[k] = v end end,"
+            classOf = script.DoString("return function(statics, baseOwning) return setmetatable({}, {"
+                + "__index = function(_, k) local base = baseOwning(k) if base ~= nil then return base[k] end return statics[k] end,"
+                + "__newindex = function(_, k, v) local base = baseOwning(k) if base ~= nil then base[k] = v else statics[k] = v end end,"
                 + "__call = function(_, ...) return statics.__new(...) end }) end", null, "CS");
         }
 
@@ -133,9 +133,15 @@ namespace XLua
             MethodInfo register = wrap == null ? null : wrap.GetMethod("__Register");
             if (register == null)
             {
-                DynValue baseClass = type.BaseType == null ? DynValue.Nil : Class(type.BaseType);
-                DynValue inherits = DynValue.NewCallback((ctx, args) => DynValue.NewBoolean(Inherits(type, args[0].CastToString())));
-                return script.Call(classOf, UserData.CreateStatic(type), inherits, baseClass);
+                // The base type's class, made the first time an inherited member is asked for.
+                DynValue baseClass = null;
+                DynValue baseOwning = DynValue.NewCallback((ctx, args) =>
+                {
+                    if (!Inherits(type, args[0].CastToString())) return DynValue.Nil;
+                    if (baseClass == null) baseClass = Class(type.BaseType);
+                    return baseClass;
+                });
+                return script.Call(classOf, UserData.CreateStatic(type), baseOwning);
             }
             register.Invoke(null, new object[] { L });
             return DynValue.NewTable(classTables[type]);
