@@ -128,11 +128,6 @@ namespace UnityEngine
             }
         }
 
-        internal bool InScene
-        {
-            get { return transform.parentTransform is null ? sceneObject : transform.parentTransform.owner.InScene; }
-        }
-
         public bool activeSelf
         {
             get { return selfActive; }
