@@ -197,21 +197,9 @@ namespace UnityEngine
 
         public T[] GetComponentsInChildren<T>()
         {
-            List<T> found = new List<T>();
-            void Collect(GameObject gameObject)
-            {
-                if (!gameObject.selfActive)
-                {
-                    return;
-                }
-                found.AddRange(gameObject.components.OfType<T>());
-                foreach (Transform child in gameObject.transform.children)
-                {
-                    Collect(child.owner);
-                }
-            }
-            Collect(this);
-            return found.ToArray();
+            List<GameObject> gameObjects = new List<GameObject>();
+            Engine.CollectTree(this, true, gameObjects);
+            return gameObjects.SelectMany(gameObject => gameObject.components.OfType<T>()).ToArray();
         }
 
         public void SendMessage(string methodName, object value = null)
