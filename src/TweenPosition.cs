@@ -23,16 +23,16 @@ public class TweenPosition : BaseTween
         Begin(go, go.transform.localPosition, to, time, TweenType.EasyIn);
     }
     /// <summary>
-    /// Begins from the current world position whatever isLocalPos says; pass an explicit from value
+    /// Begins from the current position in the space isLocalPos picks; pass an explicit from value
     /// to start elsewhere.
     /// </summary>
     public static void Begin( GameObject go, Vector3 to, float time, TweenCallbackDelegate finishCallBack, bool isLocalPos)
     {
-        Begin( go, go.transform.position, to, time, TweenType.EasyInOut.ToString(), TweenLoopType.Once, finishCallBack, isLocalPos);
+        Begin( go, isLocalPos ? go.transform.localPosition : go.transform.position, to, time, TweenType.EasyInOut.ToString(), TweenLoopType.Once, finishCallBack, isLocalPos);
     }
     public static void Begin( GameObject go, Vector3 to, float time, string type, TweenCallbackDelegate finishCallBack , bool isLocalPos)
     {
-        Begin( go, go.transform.position, to, time, type,TweenLoopType.Once, finishCallBack,isLocalPos);
+        Begin( go, isLocalPos ? go.transform.localPosition : go.transform.position, to, time, type,TweenLoopType.Once, finishCallBack,isLocalPos);
     }
     /// <summary>
     /// Linear, local-space tween from the current local position.

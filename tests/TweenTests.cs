@@ -63,6 +63,22 @@ public class TweenTests : GameTest
     }
 
     [Fact]
+    public void TweenPositionInLocalSpaceStartsFromLocalPosition()
+    {
+        GameObject parent = new GameObject("parent");
+        parent.transform.localPosition = new Vector3(10, 0, 0);
+        GameObject go = new GameObject("p");
+        go.transform.SetParent(parent.transform, false);
+        go.transform.localPosition = new Vector3(1, 0, 0);
+        TweenPosition.Begin(go, new Vector3(5, 0, 0), 1, null, true);
+        Near(new Vector3(1, 0, 0), go.transform.localPosition);
+        TweenPosition.Begin(go, new Vector3(5, 0, 0), 1, "Line", null, true);
+        Near(new Vector3(1, 0, 0), go.transform.localPosition);
+        Frames(2, 0.25f);
+        Near(new Vector3(3, 0, 0), go.transform.localPosition);
+    }
+
+    [Fact]
     public void TweenRotationTurnsAndQuickPlaysToTheEnd()
     {
         GameObject go = new GameObject("r");
