@@ -14,13 +14,13 @@ public class LInkImageClickTest : MonoBehaviour {
     {
         // Paired with OnDisable so enabling again never adds the same listener twice.
         textPic.onHrefClick.AddListener(OnHrefClick);
-        textPic.onImageClick.AddListener(OnHrefClick1);
+        textPic.onImageClick.AddListener(OnImageClick);
     }
 
     void OnDisable()
     {
         textPic.onHrefClick.RemoveListener(OnHrefClick);
-        textPic.onImageClick.RemoveListener(OnHrefClick1);
+        textPic.onImageClick.RemoveListener(OnImageClick);
     }
 
     void OnHrefClick(string hrefName)
@@ -28,7 +28,7 @@ public class LInkImageClickTest : MonoBehaviour {
         Debug.Log("点击了 " + hrefName);
     }
 
-    void OnHrefClick1(string hrefName)
+    void OnImageClick(string hrefName)
     {
         Debug.Log("点击了 " + hrefName);
     }

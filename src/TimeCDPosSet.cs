@@ -66,16 +66,16 @@ public class TimeCDPosSet : MonoBehaviour {
         if (NewY > maxAnglePosy && NewX > maxAnglePosx) {//对特殊情况进行处理。保证可以形成一个标准的椭圆矩形范围
             //第一层计算就是二次计算当前斜率，并且计算出当前应该更新的实际坐标
             //之后依然是根据不同值给出不同计算公式
-            float NewDistanceX = NewY - maxAnglePosy;
-            float NewDistanceY = NewX - maxAnglePosx;
-            float newAngles = Mathf.Atan(NewDistanceX / NewDistanceY) * Mathf.Rad2Deg;
+            float NewDistanceY = NewY - maxAnglePosy;
+            float NewDistanceX = NewX - maxAnglePosx;
+            float newAngles = Mathf.Atan(NewDistanceY / NewDistanceX) * Mathf.Rad2Deg;
 
             float NewDistanceCosX = Mathf.Cos(newAngles * Mathf.Deg2Rad) * CircularRadius;
-            float NewDistanceSinX = Mathf.Sin(newAngles * Mathf.Deg2Rad) * CircularRadius;
+            float NewDistanceSinY = Mathf.Sin(newAngles * Mathf.Deg2Rad) * CircularRadius;
 
-            NewY = maxAnglePosy + NewDistanceSinX;
+            NewY = maxAnglePosy + NewDistanceSinY;
             NewX = maxAnglePosx + NewDistanceCosX;
-            newAngles = Mathf.Atan(NewDistanceX / NewDistanceY * (isGreaterZero ? 1 : -1)) * Mathf.Rad2Deg;
+            newAngles = Mathf.Atan(NewDistanceY / NewDistanceX * (isGreaterZero ? 1 : -1)) * Mathf.Rad2Deg;
             SetRotator(newAngles);
         }
 

@@ -120,13 +120,13 @@ public class TweenPosition : BaseTween
         // space.
         if (isLocal)
         {
-            Vector3 worldDir = Dir * progress;
-            mTran.localPosition = FromPosition + worldDir;
+            Vector3 localDir = Dir * progress;
+            mTran.localPosition = FromPosition + localDir;
         }
         else
         {
-            Vector3 localDir = Dir * progress;
-            mTran.position = FromPosition + localDir;
+            Vector3 worldDir = Dir * progress;
+            mTran.position = FromPosition + worldDir;
         }
     }
 }
