@@ -130,7 +130,7 @@ public static class CommonTool
     {
         GameObject newprefab = prefab as GameObject;
         // A prefab that is not a GameObject becomes null here and Instantiate throws.
-        GameObject ret = GameObject.Instantiate(newprefab) as GameObject;
+        GameObject ret = GameObject.Instantiate(newprefab);
         return ret;
     }
 
@@ -340,9 +340,9 @@ public static class CommonTool
         string returnStr = string.Empty;
         returnStr = temType.ToString();
 
-        returnStr += "#" + SystemInfo.deviceName.ToString();
-        returnStr += "#" + SystemInfo.operatingSystem.ToString();
-        returnStr += "#" + SystemInfo.deviceUniqueIdentifier.ToString();
+        returnStr += "#" + SystemInfo.deviceName;
+        returnStr += "#" + SystemInfo.operatingSystem;
+        returnStr += "#" + SystemInfo.deviceUniqueIdentifier;
         return returnStr;
     }
 
@@ -353,7 +353,7 @@ public static class CommonTool
     /// <returns></returns>
     public static string GetDeviceUniqueIdentifierMd5()
     {
-        return Md5Help.Md5Sum(SystemInfo.deviceUniqueIdentifier.ToString());
+        return Md5Help.Md5Sum(SystemInfo.deviceUniqueIdentifier);
     }
 
     public static string GetLoginToken(string baseStr = null)

@@ -47,7 +47,7 @@ namespace ValviRia.Game {
         }
 
         void SelectServerUrl() {
-            if ((int)netWorkType >= (int)NetWorkType.内网) {
+            if (netWorkType >= NetWorkType.内网) {
                 Debug.Log("连接内网");
                 StartAssetUpdate(mGameResDataBase.InnerServerUrl);
             } else {
@@ -64,7 +64,7 @@ namespace ValviRia.Game {
 
         void StartAssetUpdate(List<string> url) {
             Object obj = Resources.Load("CommonPrefab/UICanvas");
-            CanvasObj = Instantiate(obj as GameObject) as GameObject;
+            CanvasObj = Instantiate(obj as GameObject);
             GameObject t = Resources.Load("CommonPrefab/AssetUpdateUI") as GameObject;
             AssetUpdateObj = GameObject.Instantiate(t);
             AssetUpdateUI update = AssetUpdateObj.GetComponent<AssetUpdateUI>();
