@@ -24,8 +24,7 @@ public class ButtonLimit:EventTrigger
     {
         for (int i = 0; i < imageGroup.Length; i++)
         {
-            Graphic graphic = imageGroup[i];
-            graphic.raycastTarget = true;
+            imageGroup[i].raycastTarget = true;
         }
     }
 
@@ -42,8 +41,7 @@ public class ButtonLimit:EventTrigger
     {
         for (int i = 0; i < imageGroup.Length; i++)
         {
-            Graphic graphic = imageGroup[i];
-            graphic.raycastTarget = false;
+            imageGroup[i].raycastTarget = false;
         }
 
         if (gameObject.activeInHierarchy)
@@ -58,8 +56,7 @@ public class ButtonLimit:EventTrigger
 
         for (int i = 0; i < imageGroup.Length; i++)
         {
-            Graphic graphic = imageGroup[i];
-            graphic.raycastTarget = true;
+            imageGroup[i].raycastTarget = true;
         }
     }
 }

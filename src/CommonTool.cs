@@ -42,8 +42,7 @@ public static class CommonTool
     public static UnityEngine.Object LoadResource(string resPath, string type, bool isLoadWithGameType = false)
     {
         string temStr = string.Empty;
-        UnityEngine.Object obj = LoadResource(resPath, type, isLoadWithGameType, ref temStr);
-        return obj;
+        return LoadResource(resPath, type, isLoadWithGameType, ref temStr);
     }
 
     /// <summary>
@@ -130,8 +129,7 @@ public static class CommonTool
     {
         GameObject newprefab = prefab as GameObject;
         // A prefab that is not a GameObject becomes null here and Instantiate throws.
-        GameObject ret = GameObject.Instantiate(newprefab);
-        return ret;
+        return GameObject.Instantiate(newprefab);
     }
 
     /// <summary>
@@ -152,15 +150,13 @@ public static class CommonTool
         // Both the epoch and Now are local, so the offset cancels and the result is Unix seconds,
         // truncated.
         DateTime start = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1));
-        long temTime = (long)(DateTime.Now - start).TotalSeconds;
-        return temTime;
+        return (long)(DateTime.Now - start).TotalSeconds;
     }
 
     public static long GetTimeStampMs()
     {
         DateTime start = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1));
-        long resStr = (long)(DateTime.Now - start).TotalMilliseconds;
-        return resStr;
+        return (long)(DateTime.Now - start).TotalMilliseconds;
     }
 
     public static string ByteToString(byte[] bytes)
@@ -220,8 +216,7 @@ public static class CommonTool
         // Expects "x#y#z", e.g. "1.5#0#2"; fewer than three parts throws, and parsing follows the
         // current culture.
         string[] temVStr = resStr.Split('#');
-        Vector3 returnV3 = new Vector3(float.Parse(temVStr[0]), float.Parse(temVStr[1]), float.Parse(temVStr[2]));
-        return returnV3;
+        return new Vector3(float.Parse(temVStr[0]), float.Parse(temVStr[1]), float.Parse(temVStr[2]));
     }
 
     /// <summary>
@@ -242,8 +237,7 @@ public static class CommonTool
     /// <param name="resStr">Res string.</param>
     public static string[] GetListStringByStr(string resStr)
     {
-        string[] tempStr = resStr.Split('#');
-        return tempStr;
+        return resStr.Split('#');
     }
 
     /// <summary>
@@ -275,10 +269,8 @@ public static class CommonTool
     /// <param name="to">To.</param>
     public static float GetSqrDis(Vector3 from, Vector3 to)
     {
-        float disNum = 0;
         // Squared, skipping the square root; compare against a squared limit.
-        disNum = (from - to).sqrMagnitude;
-        return disNum;
+        return (from - to).sqrMagnitude;
     }
 
     /// <summary>
@@ -302,8 +294,7 @@ public static class CommonTool
     /// <returns></returns>
     public static bool IsActiveScene(string sceneName)
     {
-        bool bRet = (SceneManager.GetActiveScene().name == sceneName);
-        return bRet;
+        return SceneManager.GetActiveScene().name == sceneName;
     }
 
     /// <summary>
@@ -317,8 +308,7 @@ public static class CommonTool
         // Pieces split on '|' fill {0}, {1}, ...: "a|b" fills two; a placeholder past the piece
         // count throws FormatException.
         object[] parameter = tempParame.Split('|');
-        string temStr = string.Format(content, parameter);
-        return temStr;
+        return string.Format(content, parameter);
     }
 
     /// <summary>
@@ -337,8 +327,7 @@ public static class CommonTool
         else if (Application.platform == RuntimePlatform.IPhonePlayer)
             temType = 2;
 
-        string returnStr = string.Empty;
-        returnStr = temType.ToString();
+        string returnStr = temType.ToString();
 
         returnStr += "#" + SystemInfo.deviceName;
         returnStr += "#" + SystemInfo.operatingSystem;
@@ -427,14 +416,11 @@ public static class CommonTool
     public static string ReturnStrWithoutEmoji(string str){
         // \p{Cs} matches surrogate halves, so every character above U+FFFF goes, most emoji among
         // them; emoji inside the basic plane stay.
-        string newStr = Regex.Replace(str, @"\p{Cs}", "");
-        return newStr;
+        return Regex.Replace(str, @"\p{Cs}", "");
     }
 
 	public static string ContainsInvalidSymbol(string str){
-		string newStr = str.Replace ("🇫", "");
-
-		return newStr;
+		return str.Replace ("🇫", "");
 	}
 
 	public static string ConvertStringToDateTime(string timeStamp)
@@ -464,8 +450,7 @@ public static class CommonTool
 		// The fixed 08:00 epoch reads dt as UTC+8 wall time whatever the device zone.
 		// Convert.ToInt32 rounds to nearest and throws past the Int32 range.
 		DateTime Ori = new DateTime(1970, 1, 1, 8, 0, 0);
-		int iStamp = Convert.ToInt32((dt - Ori).TotalSeconds);
-		return iStamp;
+		return Convert.ToInt32((dt - Ori).TotalSeconds);
 	}
 
 	public static void GetMacAddress()
@@ -554,8 +539,7 @@ public static class CommonTool
     {
         // Bit index of num, 0 or 1: 5 (binary 101) at index 2 gives 1. C# uses only the low five
         // bits of index.
-        int value = (num >> index) & 1;
-        return value;
+        return (num >> index) & 1;
     }
 
     public static void SetParticleRateOverTime(ParticleSystem p, float time)

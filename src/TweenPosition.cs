@@ -120,13 +120,11 @@ public class TweenPosition : BaseTween
         // space.
         if (isLocal)
         {
-            Vector3 localDir = Dir * progress;
-            mTran.localPosition = FromPosition + localDir;
+            mTran.localPosition = FromPosition + Dir * progress;
         }
         else
         {
-            Vector3 worldDir = Dir * progress;
-            mTran.position = FromPosition + worldDir;
+            mTran.position = FromPosition + Dir * progress;
         }
     }
 }

@@ -101,7 +101,6 @@ public class TweenRotation : BaseTween
        
         // Quaternion.Slerp clamps progress to 0..1, so easing values outside that range cannot
         // overshoot the rotation.
-        Quaternion localRor = Quaternion.Slerp(FromRotator, ToRotator, progress);//欧拉角计算出来有问题
-        mTran.localRotation = localRor;
+        mTran.localRotation = Quaternion.Slerp(FromRotator, ToRotator, progress);//欧拉角计算出来有问题
     }
 }

@@ -91,7 +91,6 @@ public class TweenScale : BaseTween
     protected override void UpdateProgress(float progress)
     {
         // Per-axis linear blend; from (1,1,1) to (2,2,2) at progress 0.5 gives (1.5,1.5,1.5).
-        Vector3 localDir = (ToScale - FromScale) * progress;
-        mTran.localScale = FromScale + localDir;
+        mTran.localScale = FromScale + (ToScale - FromScale) * progress;
     }
 }
