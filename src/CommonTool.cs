@@ -348,11 +348,11 @@ public static class CommonTool
     public static string GetLoginToken(string baseStr = null)
     {
 
-        string baseMacAddress = SystemInfo.deviceUniqueIdentifier;
+        string deviceUniqueIdentifier = SystemInfo.deviceUniqueIdentifier;
 
         // Only null falls back to the device id; an empty string is kept. The suffixed text is
         // returned as Base64 of its UTF-8 bytes.
-        string returnStr = (baseStr == null ? baseMacAddress : baseStr) + "_dreamhall";
+        string returnStr = (baseStr == null ? deviceUniqueIdentifier : baseStr) + "_dreamhall";
 
         byte[] bytes = System.Text.Encoding.UTF8.GetBytes(returnStr);
         return Convert.ToBase64String(bytes);

@@ -80,11 +80,11 @@ public class TimeCDPosSet : MonoBehaviour {
         }
 
         //总结出正负（这都是数学）
-        int postionY = angles >= 0 && angles < 180 ? 1 : -1;
-        int postionX = angles >= 90 && angles < 270 ? -1 : 1;
+        int signY = angles >= 0 && angles < 180 ? 1 : -1;
+        int signX = angles >= 90 && angles < 270 ? -1 : 1;
 
-        NewY *= postionY;
-        NewX *= postionX;
+        NewY *= signY;
+        NewX *= signX;
         transform.localPosition = (new Vector3(NewX, NewY));
     }
 

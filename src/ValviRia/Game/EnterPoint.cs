@@ -65,15 +65,15 @@ namespace ValviRia.Game {
         void StartAssetUpdate(List<string> url) {
             Object obj = Resources.Load("CommonPrefab/UICanvas");
             CanvasObj = Instantiate(obj as GameObject);
-            GameObject t = Resources.Load("CommonPrefab/AssetUpdateUI") as GameObject;
-            AssetUpdateObj = GameObject.Instantiate(t);
+            GameObject prefab = Resources.Load("CommonPrefab/AssetUpdateUI") as GameObject;
+            AssetUpdateObj = GameObject.Instantiate(prefab);
             AssetUpdateUI update = AssetUpdateObj.GetComponent<AssetUpdateUI>();
             // True only for local-area reachability; its negation is passed on.
             bool isLocal = Application.internetReachability == UnityEngine.NetworkReachability.ReachableViaLocalAreaNetwork;
             update.BeginCheckAsset(!isLocal, url, OnAssetUpdateComplete);
             // worldPositionStays false keeps the prefab's local layout under the canvas.
             AssetUpdateObj.transform.SetParent(CanvasObj.transform, false);
-            AssetUpdateObj.name = t.name;
+            AssetUpdateObj.name = prefab.name;
         }
 
         void OnAssetUpdateComplete() {
